@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CommonXIAdmission.Global" Language="C#" %>
