@@ -32,6 +32,7 @@ namespace CommonXIAdmission
             string ID = generatePassword(4);
             lblnumber.Text = ID;
             send(mobileno, "SCHSMS", "Dear Parent," + ID + " is the password for login in online registration form session 2024-25. Example School");
+            EMail();
         }
         public void send(string mobileNo, String Senderid, string message)
         {
@@ -62,9 +63,6 @@ namespace CommonXIAdmission
         SmtpClient smtp = new SmtpClient();
             smtp.UseDefaultCredentials = false;
             smtp.Credentials = NetworkCred;
-            smtp.Host = "smtp.gmail.com";
-            smtp.Port = 25;
-            smtp.Host = "relay-hosting.secureserver.net";
             smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
 
             smtp.EnableSsl = false;
@@ -96,7 +94,7 @@ namespace CommonXIAdmission
                 for (int i = 1; i <= length; i++)
                 {
                     r.GetBytes(buffer);
-                    number = (int)(BitConverter.ToUInt32(buffer, 0) % 29) + 1;
+                    number = (int)(BitConverter.ToUInt32(buffer, 0) % 19) + 1;
                     generate = Convert.ToString(Microsoft.VisualBasic.Interaction.Choose(number, "3", "4", "5", "6", "7", "9", "3", "4", "5",
                     "6", "7", "9", "3", "4", "5", "6", "7", "9", 'k'));
                     str = str + generate;
