@@ -12,6 +12,7 @@ var payments = new Dictionary<string, Dictionary<string, object>>();
 var messages = new List<object>();
 var builder = WebApplication.CreateBuilder();
 builder.Logging.ClearProviders();
+builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
 builder.WebHost.UseUrls("http://127.0.0.1:8081", "http://127.0.0.1:8082");
 var app = builder.Build();
 

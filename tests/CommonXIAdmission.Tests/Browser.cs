@@ -12,6 +12,7 @@ public class Browser
     public string Page { get; private set; } = "";
     public HttpStatusCode Status { get; private set; }
     public string Location { get; private set; }
+    public Uri PageUri { get; private set; }
 
     public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, Absolute(url)));
 
@@ -25,7 +26,7 @@ public class Browser
         {
             var multipart = new MultipartFormDataContent();
             foreach (var f in all) multipart.Add(new StringContent(f.Value), f.Key);
-            foreach (var f in files) multipart.Add(new ByteArrayContent(f.Value.Length == 0 ? [] : "GIF89a"u8.ToArray()), f.Key, f.Value);
+            foreach (var f in files) multipart.Add(new ByteArrayContent("GIF89a"u8.ToArray()), f.Key, f.Value);
             content = multipart;
         }
         return await Send(new HttpRequestMessage(HttpMethod.Post, Absolute(url)) { Content = content });
@@ -38,7 +39,13 @@ public class Browser
         Regex.Matches(html, "<input type=\"hidden\" name=\"([^\"]*)\"[^>]*?value=\"([^\"]*)\"")
             .GroupBy(m => m.Groups[1].Value).ToDictionary(g => WebUtility.HtmlDecode(g.Key), g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
 
-    public static string FormAction(string html) => WebUtility.HtmlDecode(Regex.Match(html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+    // The first form's action, as an address resolved against the last page's.
+    public string FormAction(string html) => new Uri(PageUri, WebUtility.HtmlDecode(Regex.Match(html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value)).ToString();
+
+    // The options of a select list: value and text.
+    public static List<(string Value, string Text)> Options(string html, string name) =>
+        Regex.Matches(Regex.Match(html, "<select name=\"" + name + "\".*?</select>", RegexOptions.Singleline).Value, "<option[^>]*value=\"([^\"]*)\">([^<]*)</option>")
+            .Select(m => (WebUtility.HtmlDecode(m.Groups[1].Value), WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
 
     public async Task<JsonElement> Json(string url) => JsonDocument.Parse(await http.GetStringAsync(url)).RootElement;
 
@@ -46,6 +53,7 @@ public class Browser
     {
         using var response = await http.SendAsync(request);
         Status = response.StatusCode;
+        PageUri = request.RequestUri;
         Location = response.Headers.Location == null ? null : new Uri(request.RequestUri, response.Headers.Location).ToString();
         Page = await response.Content.ReadAsStringAsync();
         return Page;
