@@ -13,6 +13,7 @@ public class Browser
     public HttpStatusCode Status { get; private set; }
     public string Location { get; private set; }
     public Uri PageUri { get; private set; }
+    public byte[] Bytes { get; private set; }
 
     public async Task<string> Get(string url) => await Send(new HttpRequestMessage(HttpMethod.Get, Absolute(url)));
 
@@ -55,7 +56,8 @@ public class Browser
         Status = response.StatusCode;
         PageUri = request.RequestUri;
         Location = response.Headers.Location == null ? null : new Uri(request.RequestUri, response.Headers.Location).ToString();
-        Page = await response.Content.ReadAsStringAsync();
+        Bytes = await response.Content.ReadAsByteArrayAsync();
+        Page = System.Text.Encoding.UTF8.GetString(Bytes);
         return Page;
     }
 
