@@ -15,7 +15,7 @@ dotnet build stubs/Stubs.csproj -nologo -v q
 mkdir -p "$web/Doc" "$web/Application/Doc" "$state"
 [ "$mode" = test ] && rm -f "$web/App_Data/XIAdmission.db"
 pids=()
-trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
+trap 'kill "${pids[@]}" 2>/dev/null || true; wait' EXIT
 dotnet stubs/bin/Debug/net10.0/Stubs.dll "$web/App_Data/XIAdmission.sql" "$web/App_Data/XIAdmission.db" > "$state/stubs.log" 2>&1 & pids+=($!)
 fastcgi-mono-server4 /applications=/:"$web" /socket=tcp:127.0.0.1:9000 > "$state/fastcgi.log" 2>&1 & pids+=($!)
 sed -e "s#@STATE@#$state#g" -e "s#@WEB@#$web#g" host/nginx.conf > "$state/nginx.conf"

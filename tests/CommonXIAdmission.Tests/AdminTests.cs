@@ -13,7 +13,7 @@ public class AdminTests
         return browser;
     }
 
-    static async Task<Browser> AdminPage()
+    internal static async Task<Browser> AdminPage()
     {
         var browser = await SignIn("Admin#123");
         await browser.Get("Admin/Admin.aspx");
@@ -21,7 +21,7 @@ public class AdminTests
     }
 
     // The applicant's row (form number, Print and Delete buttons), paging on until it shows.
-    static async Task<Match> Row(Browser admin, string name)
+    internal static async Task<Match> Row(Browser admin, string name)
     {
         while (true)
         {

@@ -53,7 +53,7 @@ public class Application
     // Posts the payment form that the page wrote out to the gateway's checkout page, then presses Pay or Cancel there.
     public async Task Checkout(string action)
     {
-        await Browser.Post("http://127.0.0.1:8081/checkout", PaymentForm, hidden: false);
+        await Browser.Post(PaymentFormAction, PaymentForm, hidden: false);
         await Browser.Post(Browser.FormAction(Browser.Page), new() { ["action"] = action });
     }
 
@@ -72,7 +72,10 @@ public class Application
 
     public string ApplicantId => System.Text.RegularExpressions.Regex.Match(Browser.Location ?? "", @"applicant=(\d+)").Groups[1].Value;
 
-    public Dictionary<string, string> PaymentForm => Browser.Hidden(Browser.Page[Browser.Page.IndexOf("<form id=\"rzpForm\"")..]);
+    // The payment form that the page wrote out after its own form.
+    string PaymentFormHtml => Browser.Page[Browser.Page.IndexOf("<form id=\"rzpForm\"")..];
+    public Dictionary<string, string> PaymentForm => Browser.Hidden(PaymentFormHtml);
+    public string PaymentFormAction => Browser.FormAction(PaymentFormHtml);
 
     public string PaymentId => Browser.Hidden(Browser.Page)["razorpay_payment_id"];
 }

@@ -30,12 +30,28 @@ public class ApplicationTests
     public async Task SavingWritesOutThePaymentFormAndSigningInAgainWritesItOutAgain()
     {
         var application = await Application.Saved();
-        Assert.Equal("http://127.0.0.1:8081/checkout", application.Browser.FormAction(application.Browser.Page[application.Browser.Page.IndexOf("<form id=\"rzpForm\"")..]));
+        Assert.Equal("http://127.0.0.1:8081/checkout", application.PaymentFormAction);
         Assert.Equal("50000", application.PaymentForm["amount"]);
         Assert.Equal(application.Parent.Email, application.PaymentForm["email"]);
         await application.Parent.SignIn(application.Browser, application.Parent.Password);
         Assert.Null(application.Browser.Location);
         Assert.Equal(application.Parent.Mobile, application.PaymentForm["contact"]);
+    }
+
+    [Fact]
+    public async Task SavingAgainReplacesTheUnpaidApplication()
+    {
+        var application = await Application.Saved();
+        string firstName = application.Name;
+        application.Name += " again";
+        await application.Browser.Get("OnlineForm.aspx");
+        await application.ChooseStream("Commerce");
+        await application.Browser.Post("OnlineForm.aspx", application.Fields(), Application.Files);
+        Assert.Contains("rzpForm", application.Browser.Page);
+        var admin = await AdminTests.AdminPage();
+        Assert.True((await AdminTests.Row(admin, application.Name)).Success);
+        await admin.Get("Admin/Admin.aspx");
+        Assert.False((await AdminTests.Row(admin, firstName)).Success);
     }
 
     [Fact]
