@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 mode=${1:-start}
-top=$PWD web=$PWD/src/CommonXIAdmission state=$PWD/run
+web=$PWD/src/CommonXIAdmission state=$PWD/run
 if ! command -v fastcgi-mono-server4 >/dev/null || ! command -v nginx >/dev/null || ! command -v mcs >/dev/null; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete mono-fastcgi-server4 nginx-light

@@ -8,7 +8,6 @@ namespace MI.CommonRazorPay
 
     public class PaymentModel
     {
-        public string PaymentId { get; set; }
         public string OrderId { get; set; }
         public string ReceiptNo { get; set; }
         public long Amount { get; set; }
