@@ -32,10 +32,15 @@ public class ReportTests
     }
 
     [Fact]
-    public async Task AnUnknownApplicantGetsNoRecordFound()
+    public async Task AnotherParentSeesNoneOfTheApplicantsDetails()
     {
-        var browser = new Browser();
-        await browser.Get("XISuccess.aspx?applicant=999999");
+        var application = await Application.Paid();
+        string applicant = application.ApplicantId;
+        var (_, browser) = await Parent.SignedIn();
+        await browser.Get("XIReport.aspx?applicant=" + applicant);
+        Assert.Contains("<span id=\"lblName\"></span>", browser.Page);
+        Assert.DoesNotContain("Ravi Kumar", browser.Page, StringComparison.OrdinalIgnoreCase);
+        await browser.Get("XISuccess.aspx?applicant=" + applicant);
         Assert.Contains("No Record Found!", browser.Page);
         Assert.DoesNotContain("btnPrint", browser.Page);
     }

@@ -24,7 +24,7 @@ namespace CommonXIAdmission.Application
         private void GetDetail(int id)
         {
             System.Data.DataTable dtDetail = XIBIZ.XIStudentDetail.GetXIRegistration(id).Tables[0];
-            if (dtDetail.Rows.Count > 0)
+            if (dtDetail.Rows.Count > 0 && (Session["UserName"] != null || dtDetail.Rows[0]["ParentFk"].ToString() == Convert.ToString(Session["id"])))
             {
                 lblFormNo.Text = dtDetail.Rows[0]["ApplicantID"].ToString();
                 lblregistrationForClass.Text = dtDetail.Rows[0]["Applicationfor"].ToString();

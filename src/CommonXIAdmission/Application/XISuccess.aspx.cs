@@ -37,7 +37,7 @@ namespace CommonXIAdmission.Application
             if (int.TryParse(ApplicationID.ToString(), out num))
             {
                 System.Data.DataTable dtDetail = XIBIZ.XIStudentDetail.GetXIRegistration(Convert.ToInt32(num)).Tables[0];
-                if (dtDetail.Rows.Count > 0)
+                if (dtDetail.Rows.Count > 0 && (Session["UserName"] != null || dtDetail.Rows[0]["ParentFk"].ToString() == Convert.ToString(Session["id"])))
                 {
                     lblName.Text = dtDetail.Rows[0]["Name"].ToString();
                     lblfatherMother.Text = "Father Name :" + dtDetail.Rows[0]["FatherName"].ToString() + " Mother Name: " + dtDetail.Rows[0]["MotherName"].ToString();
