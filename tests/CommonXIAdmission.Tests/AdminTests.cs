@@ -61,6 +61,8 @@ public class AdminTests
         Assert.Contains("<td>Ravi Kumar</td><td>" + application.Parent.Mobile + "</td>\n                    <td>Commerce</td><td>Not Paid</td>", row.Value);
         await admin.Post("Admin/Admin.aspx", new() { [row.Groups[2].Value] = "Print" });
         Assert.EndsWith("/XIReport.ASPX?applicant=" + row.Groups[1].Value, admin.Location);
+        await admin.Follow();
+        Assert.Contains("<span id=\"lblName\">" + application.Name.ToUpper() + "</span>", admin.Page);
     }
 
     [Fact]
@@ -69,6 +71,13 @@ public class AdminTests
         var application = await Application.Saved();
         var admin = await AdminPage();
         var row = await Row(admin, application.Name);
+        var signedOut = Browser.Hidden(admin.Page);
+        signedOut[row.Groups[3].Value] = "Delete";
+        var visitor = new Browser();
+        await visitor.Post("Admin/Admin.aspx", signedOut);
+        Assert.EndsWith("/Login.aspx", visitor.Location);
+        await admin.Get("Admin/Admin.aspx");
+        row = await Row(admin, application.Name);
         await admin.Post("Admin/Admin.aspx", new() { [row.Groups[3].Value] = "Delete" });
         await admin.Get("Admin/Admin.aspx");
         Assert.False((await Row(admin, application.Name)).Success);

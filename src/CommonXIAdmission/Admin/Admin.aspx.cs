@@ -16,7 +16,7 @@ namespace CommonXIAdmission.Admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (!IsPostBack)
+            if (!IsPostBack || Session["UserName"] == null)
             {
                 if (Session["UserName"] != null)
                 {
