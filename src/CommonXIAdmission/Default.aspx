@@ -13,7 +13,7 @@
                 <asp:RegularExpressionValidator ID="RegularExpressionValidator6" runat="server" ControlToValidate="txtnewUserName" ErrorMessage="Invalid Email ID"
                     ValidationExpression="\w+([-+.']\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*" ValidationGroup="p1" /></p>
             <asp:Button ID="btnLogin" runat="server" Text="Get password" OnClick="btnLogin_Click" ValidationGroup="p1" />
-            <asp:Label ID="lblnumber" runat="server" />
+            <asp:Label ID="lblnumber" runat="server" EnableViewState="false" />
             <p><asp:Label ID="lblerror" runat="server" Visible="false" /></p>
         </fieldset>
         <fieldset>

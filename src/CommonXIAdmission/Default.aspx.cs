@@ -29,7 +29,7 @@ namespace CommonXIAdmission
         }
         public void SendNotification(string EMAIL, string mobileno)
         {
-            string ID = generatePassword(4);
+            string ID = generatePassword(8);
             lblnumber.Text = ID;
             send(mobileno, "SCHSMS", "Dear Parent," + ID + " is the password for login in online registration form session 2024-25. Example School");
             EMail();

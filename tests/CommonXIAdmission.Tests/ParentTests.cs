@@ -9,6 +9,8 @@ public class ParentTests
         var browser = new Browser();
         string password = await parent.AskForPassword(browser);
         Assert.Contains("Password has been sent on your Mobile Number and on your Email ID", browser.Page);
+        Assert.Equal(8, password.Length);
+        Assert.DoesNotContain(password, System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(Browser.Hidden(browser.Page)["__VIEWSTATE"])));
         Assert.Single(await parent.Messages());
         Assert.Contains(password, Assert.Single(await parent.Mails()));
         await parent.SignIn(browser, password);
