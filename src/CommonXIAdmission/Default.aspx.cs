@@ -119,36 +119,38 @@ namespace CommonXIAdmission
                     }
                     Session["id"] = Result.Rows[0]["ID"].ToString();
                     Session["EmailID"] = Result.Rows[0]["EmailID"].ToString();
-                    SqlConnection con = new SqlConnection(cs);
-                    con.Open();
-                    SqlCommand cmd = new SqlCommand("select ApplicantID,isSubmit,IsSaved,Name,FatherName,Mobile,EmailID from XITbl where ParentFk=@ParentFk", con);
-                    cmd.Parameters.AddWithValue("@ParentFk", Result.Rows[0]["ID"]);
-                    SqlDataReader dr = cmd.ExecuteReader();
-                    if (dr.Read())
+                    using (SqlConnection con = new SqlConnection(cs))
                     {
-                        int applicantID = Convert.ToInt32(dr[0]);
-                        string isSubmit = dr[1].ToString();
-                        string isSaved = dr[2].ToString();
-                        string Name = dr[3].ToString();
-                        string FatherName = dr[4].ToString();
-                        phoneNo = dr[5].ToString();
-                        emailID = dr[6].ToString();
-                        if (isSubmit == "True" && isSaved == "True")
+                        con.Open();
+                        SqlCommand cmd = new SqlCommand("select ApplicantID,isSubmit,IsSaved,Name,FatherName,Mobile,EmailID from XITbl where ParentFk=@ParentFk", con);
+                        cmd.Parameters.AddWithValue("@ParentFk", Result.Rows[0]["ID"]);
+                        SqlDataReader dr = cmd.ExecuteReader();
+                        if (dr.Read())
                         {
-                            Response.Redirect("/XIReport.ASPX?applicant=" + applicantID);
-                        }
-                        else if (isSaved == "True" && isSubmit == "False")
-                        {
-                            rzpResponse = Common.ProceedToRazorPay(applicantID.ToString(), Name, phoneNo, emailID);
+                            int applicantID = Convert.ToInt32(dr[0]);
+                            string isSubmit = dr[1].ToString();
+                            string isSaved = dr[2].ToString();
+                            string Name = dr[3].ToString();
+                            string FatherName = dr[4].ToString();
+                            phoneNo = dr[5].ToString();
+                            emailID = dr[6].ToString();
+                            if (isSubmit == "True" && isSaved == "True")
+                            {
+                                Response.Redirect("/XIReport.ASPX?applicant=" + applicantID);
+                            }
+                            else if (isSaved == "True" && isSubmit == "False")
+                            {
+                                rzpResponse = Common.ProceedToRazorPay(applicantID.ToString(), Name, phoneNo, emailID);
+                            }
+                            else
+                            {
+                                Response.Redirect("OnlineForm.aspx");
+                            }
                         }
                         else
                         {
                             Response.Redirect("OnlineForm.aspx");
                         }
-                    }
-                    else
-                    {
-                        Response.Redirect("OnlineForm.aspx");
                     }
                 }
             }

@@ -23,23 +23,25 @@ namespace CommonXIAdmission
 
         protected void btnlogin_Click(object sender, EventArgs e)
         {
-            SqlConnection con = new SqlConnection(ctr);
-            con.Open();
-            SqlCommand cmd = new SqlCommand("SELECT * FROM MIRMUserSection WHERE USERID=@UserId AND PASSWORD =@Password AND USERTYPE=1", con);
-            cmd.Parameters.AddWithValue("@UserId", txtusername.Text);
-            cmd.Parameters.AddWithValue("@Password", txtpassword.Text);
-            SqlDataAdapter sda = new SqlDataAdapter(cmd);
-            DataTable dt = new DataTable();
-            sda.Fill(dt);
-            if (dt.Rows.Count > 0)
+            using (SqlConnection con = new SqlConnection(ctr))
             {
-                Session["UserName"] = txtusername.Text;
-                Response.Redirect("~/Admin/Admin.aspx", true);
-            }
-            else
-            {
-                Response.Write("<script>alert('Please enter valid Username and Password')</script>");
+                con.Open();
+                SqlCommand cmd = new SqlCommand("SELECT * FROM MIRMUserSection WHERE USERID=@UserId AND PASSWORD =@Password AND USERTYPE=1", con);
+                cmd.Parameters.AddWithValue("@UserId", txtusername.Text);
+                cmd.Parameters.AddWithValue("@Password", txtpassword.Text);
+                SqlDataAdapter sda = new SqlDataAdapter(cmd);
+                DataTable dt = new DataTable();
+                sda.Fill(dt);
+                if (dt.Rows.Count > 0)
+                {
+                    Session["UserName"] = txtusername.Text;
+                    Response.Redirect("~/Admin/Admin.aspx", true);
+                }
+                else
+                {
+                    Response.Write("<script>alert('Please enter valid Username and Password')</script>");
 
+                }
             }
         }
     }
