@@ -162,7 +162,7 @@ namespace CommonXIAdmission
                     string Name = txtApplicantName.Text.Trim();
                     string Stream = txtStream.SelectedValue;
                     string Subjects = subject;
-                    DateTime DOB = DateTime.ParseExact(txtDOB.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.CurrentCulture);
+                    DateTime DOB = DateTime.ParseExact(txtDOB.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     string DobWords = txtdobinwords.Text.Trim();
                     string Nationality = txtNationality.Text.Trim();
                     string AadharNo = txtaadharNo.Text.Trim();

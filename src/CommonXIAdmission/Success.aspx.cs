@@ -17,6 +17,10 @@ namespace CommonXIAdmission
             int aplicantid = Convert.ToInt32(Session["ApplicationId"]);
             globalid = aplicantid;
             string atmTnxid = Convert.ToString(Session["Atom_txn_Id"]);
+            if (string.IsNullOrEmpty(atmTnxid))
+            {
+                Response.Redirect("Failed.aspx");
+            }
             string Constr = ConfigurationManager.ConnectionStrings["LocalSqlServer"].ConnectionString;
             using (SqlConnection Conn = new SqlConnection(Constr))
             {

@@ -89,7 +89,7 @@ namespace CommonXIAdmission
                 foreach (string seg in segments)
                 {
                     string[] parts = seg.Split('=');
-                    if (parts.Length > 0)
+                    if (parts.Length > 1)
                     {
                         string Key = parts[0].Trim();
                         string Value = parts[1].Trim();
@@ -101,7 +101,7 @@ namespace CommonXIAdmission
                             }
                             else
                             {
-                                Response.Redirect("Failed.aspxValue :" + Value + ".Session :" + Session["Amount"].ToString());
+                                Response.Redirect("Failed.aspx");
                             }
                         }
                         else
@@ -190,7 +190,10 @@ namespace CommonXIAdmission
             }
             catch
             {
-                msg = "Failed";
+                if (msg != "Success")
+                {
+                    msg = "Failed";
+                }
             }
             return msg;
         }

@@ -21,7 +21,7 @@ namespace CMS.Code
         {
             StringBuilder s = new StringBuilder();
             s.Append("jQuery(document).ready(function(){");
-            s.Append("jQuery('<div class=pop title=" + Title + "><b class=back>" + Message + "</b></div>').appendTo('body');");
+            s.Append("jQuery('<div class=pop title=\"" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.HtmlAttributeEncode(Title)) + "\"><b class=back>" + System.Web.HttpUtility.JavaScriptStringEncode(Message) + "</b></div>').appendTo('body');");
             s.Append("jQuery('.pop').dialog({");
             s.Append("modal: true,");
             s.Append("closeOnEscape: true,");
