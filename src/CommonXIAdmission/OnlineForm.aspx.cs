@@ -242,7 +242,7 @@ namespace CommonXIAdmission
                         else
                         {
                             DataSet ds = XIStudentDetail.GetXIRegistration(ApplicantID);
-                            DataTable dt1 = ds.Tables[0];
+                            DataTable dt1 = ds.Tables[Table.XITbl];
                             {
                                 Session["ApplicantID"] = ApplicantID;
                                 string applicantName = dt1.Rows[0]["Name"].ToString();
@@ -288,7 +288,7 @@ namespace CommonXIAdmission
             ddlOptionalSubject.DataTextField = "subject_name";
             ddlOptionalSubject.DataValueField = "id";
             ddlOptionalSubject.DataBind();
-            ddlOptionalSubject.Items.Insert(0, new ListItem() { Text = "--Select--", Value = "0" });
+            ddlOptionalSubject.Items.Insert(0, new ListItem() { Text = Constants.SELECT, Value = Constants.ZERO });
         }
 
         protected void ddlApplicationfor_SelectedIndexChanged(object sender, EventArgs e)
@@ -408,7 +408,7 @@ namespace CommonXIAdmission
 
         protected void drpSailEmp_SelectedIndexChanged(object sender, EventArgs e)
         {
-            imgSYVEVEL.Visible = (drpSailEmp.SelectedValue == "SYVEVEL Staffward") ? true : false;
+            imgSYVEVEL.Visible = drpSailEmp.SelectedValue == "SYVEVEL Staffward";
         }
 
     }
