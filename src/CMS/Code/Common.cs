@@ -87,9 +87,9 @@ namespace CMS.Code
                         command.Parameters.AddWithValue(item.Key, item.Value);
                     }
                     SqlDataAdapter _sda = new SqlDataAdapter(command);
-                    DataSet _dt = new DataSet();
-                    _sda.Fill(_dt);
-                    return _dt;
+                    DataSet _ds = new DataSet();
+                    _sda.Fill(_ds);
+                    return _ds;
                 }
             }
         }

@@ -17,8 +17,8 @@ namespace CommonXIAdmission.Application
             if (!this.Page.IsPostBack)
             {
                 string Id = Request.QueryString["applicant"];
-                int num = System.Convert.ToInt32(Id);
-                GetDetail(num);
+                int applicantId = System.Convert.ToInt32(Id);
+                GetDetail(applicantId);
             }
         }
         private void GetDetail(int id)

@@ -13,18 +13,18 @@ namespace CommonXIAdmission.Application
         protected void Page_Load(object sender, EventArgs e)
         {
             
-            int num = 0;
-            if (int.TryParse(Request.QueryString["applicant"], out num))
+            int applicantId = 0;
+            if (int.TryParse(Request.QueryString["applicant"], out applicantId))
             {
-                num = Convert.ToInt32(Request.QueryString["applicant"].ToString());
+                applicantId = Convert.ToInt32(Request.QueryString["applicant"]);
             }
             else
             {
-                num = 0;
+                applicantId = 0;
 
             }
 
-            ApplicationID = Convert.ToInt32(num);
+            ApplicationID = applicantId;
             if (!this.Page.IsPostBack)
             {
                 GetDetail(ApplicationID);
@@ -33,10 +33,10 @@ namespace CommonXIAdmission.Application
         }
         private void GetDetail(int ApplicationID)
         {
-            int num = 0;
-            if (int.TryParse(ApplicationID.ToString(), out num))
+            int applicantId = 0;
+            if (int.TryParse(ApplicationID.ToString(), out applicantId))
             {
-                System.Data.DataTable dtDetail = XIBIZ.XIStudentDetail.GetXIRegistration(Convert.ToInt32(num)).Tables[0];
+                System.Data.DataTable dtDetail = XIBIZ.XIStudentDetail.GetXIRegistration(applicantId).Tables[0];
                 if (dtDetail.Rows.Count > 0 && (Session["UserName"] != null || dtDetail.Rows[0]["ParentFk"].ToString() == Convert.ToString(Session["id"])))
                 {
                     lblName.Text = dtDetail.Rows[0]["Name"].ToString();
