@@ -57,7 +57,7 @@ namespace CommonXIAdmission
                      "<b> Dear Parent, Your Password to be used for login in ONLINE REGISTRATION FORM  FOR SESSION 2024-25" +
                      "   : </b>" + lblnumber.Text + "" +
                      "</body></html>";
-            mail.Body = mailBody.ToString();
+            mail.Body = mailBody;
             mail.Priority = MailPriority.High;
             NetworkCredential NetworkCred = new NetworkCredential("YOUR_SMTP_USER", "YOUR_SMTP_PASSWORD");
         SmtpClient smtp = new SmtpClient();
@@ -187,7 +187,7 @@ namespace CommonXIAdmission
             {
                 if (strPostValue.Keys[i] == "amount")
                 {
-                    if (Session["Amount"].ToString() == strPostValue["amount"] && strPostValue["amount"].ToString() != "0")
+                    if (Session["Amount"].ToString() == strPostValue["amount"] && strPostValue["amount"] != "0")
                     {
                         Response.Write(string.Format("<input name=\"{0}\" type=\"hidden\" value=\"{1}\">", strPostValue.Keys[i], strPostValue[strPostValue.Keys[i]]));
                     }

@@ -344,7 +344,7 @@ namespace CommonXIAdmission
             {
                 if (coll.Keys[i] == "amount")
                 {
-                    if (Session["Amount"].ToString() == coll[coll.Keys[i]] && coll[coll.Keys[i]].ToString() != "0")
+                    if (Session["Amount"].ToString() == coll[coll.Keys[i]] && coll[coll.Keys[i]] != "0")
                     {
                         strForm1.Append(string.Format("<input name=\"{0}\" type=\"hidden\" value=\"{1}\">", coll.Keys[i], coll[coll.Keys[i]]));
                     }

@@ -35,7 +35,7 @@ namespace CommonXIAdmission
                 }
                 catch (Exception ex)
                 {
-                    Label1.Text = ex.Message.ToString();
+                    Label1.Text = ex.Message;
 
                 }
             }
@@ -252,7 +252,7 @@ namespace CommonXIAdmission
 
             string emailContent = "Dear Candidate,<br/> <br/> Your Online Application has been submitted successfully. Following are the details:<br/><br/>  Your Registration No. is: </b>"
                 + ApplicationNo.ToString() + ".<br /><br/><b>Reprint Your Form:  </b>http://admission.school.example/XIReport.ASPX?applicant=" +ApplicationNo.ToString()+"<br/> <b>Please keep the provisional registration number safely.";
-            Message.Body = emailContent.ToString();
+            Message.Body = emailContent;
 
             Message.Priority = MailPriority.High;
 
